@@ -173,9 +173,8 @@ namespace EasyTest
         public static bool IsReadOnly(string findBy)
         {            
             EasyTestLogger.Log($"findBy = {findBy}");
-            // The expected value is "readonly", so a driver that reports the property as "true"
-            // gives false here.
-            return CheckForAttribute(GetFindBy(findBy), "readOnly", "readonly");
+            // Drivers report the property as "true", as for IsDisabled.
+            return CheckForAttribute(GetFindBy(findBy), "readOnly", "true");
         }
 
 
@@ -285,20 +284,19 @@ namespace EasyTest
                 // With wait false the implicit wait drops to zero so a missing element fails at
                 // once; with wait true the current implicit wait applies.
                 if (!wait)
-                    Browser.Driver.Manage().Timeouts().ImplicitlyWait(TimeSpan.FromMilliseconds(0));
+                    Browser.Driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromMilliseconds(0);
                 
                 IWebElement element = Browser.Driver.FindElement(findBy);
 
                 if (!wait)
-                    Browser.Driver.Manage().Timeouts().ImplicitlyWait(TimeSpan.FromMilliseconds(0));
+                    Browser.Driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromMilliseconds(0);
 
-                // The implicit wait is reset to Browser.MaxWait only on success; when FindElement
-                // throws, the catch returns with the timeout still at zero.
-                Browser.Driver.Manage().Timeouts().ImplicitlyWait(Browser.MaxWait);
+                Browser.Driver.Manage().Timeouts().ImplicitWait = Browser.MaxWait;
                 return true;
             }
             catch (Exception)
             {                
+                Browser.Driver.Manage().Timeouts().ImplicitWait = Browser.MaxWait;
                 return false;
             }
         }
@@ -315,14 +313,15 @@ namespace EasyTest
             try
             {
                 // A zero implicit wait makes a missing element fail fast, and the catch turns that
-                // into false. The reset on the next line is skipped when FindElement throws.
-                Browser.Driver.Manage().Timeouts().ImplicitlyWait(TimeSpan.FromMilliseconds(0));
+                // into false; both paths put Browser.MaxWait back.
+                Browser.Driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromMilliseconds(0);
                 bool isDisplayed = Browser.Driver.FindElement(findBy).Displayed;
-                Browser.Driver.Manage().Timeouts().ImplicitlyWait(Browser.MaxWait);
+                Browser.Driver.Manage().Timeouts().ImplicitWait = Browser.MaxWait;
                 return isDisplayed;
             }
             catch (Exception)
             {                
+                Browser.Driver.Manage().Timeouts().ImplicitWait = Browser.MaxWait;
                 return false;
             }            
         }
@@ -528,20 +527,20 @@ namespace EasyTest
             static string ErrorMessage(By findBy, Focus focus, string errorMessage)
             {
 
-                // This newline and the caller's message are kept only when focus is neither Frame
-                // nor Page; for those, the message is replaced with the location text.
+                // For a Frame or a Page, the location text follows the caller's message and this
+                // newline.
                 errorMessage += Environment.NewLine;
 
                 if(focus is Frame)
                 {
                     Frame frame = (Frame)focus;
-                    errorMessage = "on ParentFocus: " + frame.ParentFocus.Name + " on Frame: " + frame.Name + " with Find By:" + findBy.ToString();
+                    errorMessage += "on ParentFocus: " + frame.ParentFocus.Name + " on Frame: " + frame.Name + " with Find By:" + findBy.ToString();
                 }
 
                 if(focus is Page)
                 {
                     Page page = (Page)focus;
-                    errorMessage = "on ParentFocus: " + page.Name +  " with Find By:" + findBy.ToString();
+                    errorMessage += "on ParentFocus: " + page.Name +  " with Find By:" + findBy.ToString();
                 }
                 return errorMessage = errorMessage;
             }

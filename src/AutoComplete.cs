@@ -27,9 +27,9 @@ namespace EasyTest
         /// <param name="text">The text to type in.</param>
         public void Set(string text)
         {
-            // This Set hides TextBox.Set and does not clear the field first, so typed text is
-            // appended to any existing value.
+            // This Set hides TextBox.Set, so it clears the field first as TextBox.Set does.
             this.Focus.Go();
+            Action.Clear(this.FindBy);
             // Action.Set sends Tab after every call, so each key below is followed by a Tab as
             // well.
             Action.Set(this.FindBy, text);

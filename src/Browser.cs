@@ -12,7 +12,7 @@ namespace EasyTest
 {
 	public class Browser
 	{
-		private Browser()
+		static Browser()
 		{
 			DriversDirectory = @"C:\WebDrivers\";
 		}
@@ -35,7 +35,7 @@ namespace EasyTest
 
 		public static void SetToIe(string startingUrl)
 		{
-			Driver = new InternetExplorerDriver((@"C:\WebDrivers\"));
+			Driver = new InternetExplorerDriver(DriversDirectory);
 			SetDefault(startingUrl);
 		}
 
@@ -60,7 +60,7 @@ namespace EasyTest
 
 		public static void SetToChrome(string startingUrl)
 		{
-			Driver = new ChromeDriver(@"C:\Drivers\");
+			Driver = new ChromeDriver(DriversDirectory);
 			SetDefault(startingUrl);
 			SetTimeOut();
 		}
@@ -153,7 +153,7 @@ namespace EasyTest
 					}
 				}
 
-				Driver.SwitchTo().Window(Driver.WindowHandles[1]);
+				Driver.SwitchTo().Window(Driver.WindowHandles[0]);
 				var javaScriptExecutor = Driver as IJavaScriptExecutor;
 				javaScriptExecutor.ExecuteScript("window.open(arguments[0])", url);
 			}
@@ -166,9 +166,9 @@ namespace EasyTest
 
 		public static void SetTimeOut()
 		{
-			Driver.Manage().Timeouts().ImplicitlyWait(MaxWait);
-			Driver.Manage().Timeouts().SetPageLoadTimeout(MaxWait);
-			Driver.Manage().Timeouts().SetScriptTimeout(MaxWait);
+			Driver.Manage().Timeouts().ImplicitWait = MaxWait;
+			Driver.Manage().Timeouts().PageLoad = MaxWait;
+			Driver.Manage().Timeouts().AsynchronousJavaScript = MaxWait;
 		}
 
 

@@ -53,7 +53,7 @@ namespace EasyTest
                     Browser.Driver.SwitchTo().DefaultContent();
 
             // disable implicitlywait so we don't lose SecondsToWait
-            Browser.Driver.Manage().Timeouts().ImplicitlyWait(TimeSpan.FromSeconds(0));
+            Browser.Driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromSeconds(0);
 
             // load page and wait for element
             for (int i = 0; i <= SecondsToWait * 10; i++)
@@ -83,7 +83,7 @@ namespace EasyTest
             }
 
             // reset the driver to old ImplicitlyWait setting
-            Browser.Driver.Manage().Timeouts().ImplicitlyWait(Browser.MaxWait);
+            Browser.Driver.Manage().Timeouts().ImplicitWait = Browser.MaxWait;
 
             // Set even when every attempt failed, since the loop swallows all exceptions.
             Browser.ActiveFocus = this;

@@ -39,29 +39,28 @@ namespace EasyTest
                 ParentFocus.Go();
 
             // disable implicitlywait so we don't lose SecondsToWait
-            Browser.Driver.Manage().Timeouts().ImplicitlyWait(TimeSpan.FromSeconds(0));
+            Browser.Driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromSeconds(0);
 
             // wait for the element to be displayed
             for (int i = 0; i <= SecondsToWait * 10; i++)
             {
-                // A false result without an exception loops again immediately with no sleep.
                 try
                 {
                     if (Action.IsDisplayed(FindByElement))
                     {
                         // reset the driver to old ImplicitlyWait setting
-                        Browser.Driver.Manage().Timeouts().ImplicitlyWait(Browser.MaxWait);
+                        Browser.Driver.Manage().Timeouts().ImplicitWait = Browser.MaxWait;
                         return;
                     }
                 }
                 catch (Exception)
                 {
-                    Thread.Sleep(100);
                 }
+                Thread.Sleep(100);
             }
 
             // Restore the implicit wait before throwing so later lookups keep the normal timeout.
-            Browser.Driver.Manage().Timeouts().ImplicitlyWait(Browser.MaxWait);
+            Browser.Driver.Manage().Timeouts().ImplicitWait = Browser.MaxWait;
             throw new Exception("Modal with Element: " + FindByElement + " on ParentFocus: " + (ParentFocus != null ? ParentFocus.Name : "") + " could not be found");
         }
     }

@@ -41,8 +41,7 @@ namespace EasyTest.Logger
         public static void Log(string className, string methodName, string msg)
         {
             LogTestName();
-            // The 12-hour "hh" has no AM/PM marker, so 1 PM and 1 AM log the same hour.
-            _le.Log(string.Format("{0:MM/dd/yyyy hh:mm:ss} {1}.{2}() - {3}", DateTime.Now, className, methodName, msg));
+            _le.Log(string.Format("{0:MM/dd/yyyy HH:mm:ss} {1}.{2}() - {3}", DateTime.Now, className, methodName, msg));
         }
     }
 }
