@@ -43,7 +43,6 @@ namespace EasyTest.Tests
             Assert.IsInstanceOfType(Browser.Driver, typeof(InternetExplorerDriver));
             Assert.AreEqual(url, Browser.Driver.Url);
             Assert.AreEqual("EasyTest", Browser.Driver.Title);
-            EasyTest.Action.Click("dbl");
             EasyTest.Action.Set("name", "IE");
             EasyTest.Action.Click("copy");
             Assert.AreEqual("IE", EasyTest.Action.GetText("out"));
