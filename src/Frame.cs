@@ -56,6 +56,7 @@ namespace EasyTest
             Browser.Driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromSeconds(0);
 
             // load page and wait for element
+            bool found = false;
             for (int i = 0; i <= SecondsToWait * 10; i++)
             {
                 try
@@ -66,6 +67,7 @@ namespace EasyTest
                     Browser.LogDriverInfo();
                     // change page
                     Browser.Driver.SwitchTo().Frame(Browser.Driver.FindElement(Action.GetFindBy(FrameFindBy)));
+                    found = true;
 
                     // keep an eye on value after change
                     var newUrl = Browser.Driver.Url;
@@ -85,7 +87,9 @@ namespace EasyTest
             // reset the driver to old ImplicitlyWait setting
             Browser.Driver.Manage().Timeouts().ImplicitWait = Browser.MaxWait;
 
-            // Set even when every attempt failed, since the loop swallows all exceptions.
+            if (!found)
+                throw new Exception("Frame: " + Name + " with Find By: " + FrameFindBy + " on ParentFocus: " + (ParentFocus != null ? ParentFocus.Name : "") + " could not be found");
+
             Browser.ActiveFocus = this;
 
         }

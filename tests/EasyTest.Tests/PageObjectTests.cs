@@ -82,6 +82,9 @@ namespace EasyTest.Tests
             Assert.AreEqual("Copy", copy.GetText());
             var failure = Assert.ThrowsExactly<AssertFailedException>(() => two.VerifyText("one"));
             StringAssert.Contains(failure.Message, "on ParentFocus: test page on Frame: frame two");
+            var missing = Assert.ThrowsExactly<Exception>(() => new Frame("no frame", "three", page).Go());
+            StringAssert.Contains(missing.Message, "could not be found");
+            Assert.AreSame(page, Browser.ActiveFocus);
         }
 
         [TestMethod]
