@@ -286,7 +286,7 @@ namespace EasyTest
                 if (!wait)
                     Browser.Driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromMilliseconds(0);
                 
-                IWebElement element = Browser.Driver.FindElement(findBy);
+                Browser.Driver.FindElement(findBy);
 
                 if (!wait)
                     Browser.Driver.Manage().Timeouts().ImplicitWait = TimeSpan.FromMilliseconds(0);
@@ -426,8 +426,7 @@ namespace EasyTest
             public static void Text(By findBy, string textToVerify, Focus focus, string errorMessage)
             {
                 EasyTestLogger.Log($"findBy = {findBy} textToVeriy = {textToVerify} focus = {focus} errorMessage = {errorMessage}");
-                IWebDriver driver = Browser.Driver;
-                string foundText = driver.FindElement(findBy).Text;
+                string foundText = Browser.Driver.FindElement(findBy).Text;
                 // Case-insensitive comparison. The message adds frame or page context from the
                 // focus.
                 Assert.AreEqual(foundText, textToVerify, true, ErrorMessage(findBy, focus, errorMessage));
@@ -469,8 +468,7 @@ namespace EasyTest
             public static void Attribute(By findBy, Focus focus, string attribute, string expectedAttributeValue, string errorMessage)
             {
                 EasyTestLogger.Log($"findBy = {findBy} focus = {focus} attribute = {attribute} expectedAttributeValue = {expectedAttributeValue} errorMessage = {errorMessage}");
-                IWebDriver driver = Browser.Driver;
-                string actualAttributeValue = driver.FindElement(findBy).GetAttribute(attribute);
+                string actualAttributeValue = Browser.Driver.FindElement(findBy).GetAttribute(attribute);
                 Assert.AreEqual(expectedAttributeValue, actualAttributeValue, ErrorMessage(findBy, focus, errorMessage));
             }
 
@@ -542,7 +540,7 @@ namespace EasyTest
                     Page page = (Page)focus;
                     errorMessage += "on ParentFocus: " + page.Name +  " with Find By:" + findBy.ToString();
                 }
-                return errorMessage = errorMessage;
+                return errorMessage;
             }
         }        
     }

@@ -16,8 +16,7 @@ namespace EasyTest
         public string GetText()
         {
             GoTo();
-            string text = Action.GetText(FindBy);
-            return text;
+            return Action.GetText(FindBy);
         }
         /// <summary>
         /// Returns the value for text box like elements
@@ -26,8 +25,7 @@ namespace EasyTest
         public string GetValue()
         {
             GoTo();
-            string value = Action.GetValue(FindBy);
-            return value;
+            return Action.GetValue(FindBy);
         }
 
         public virtual void Click()
