@@ -65,7 +65,7 @@ namespace EasyTest
             // The wait gives up silently after about 20 seconds, so a missing element surfaces as
             // the FindElement exception below, not as a timeout.
             WaitFor(findBy, 20);
-            if (Browser.Driver is OpenQA.Selenium.IE.InternetExplorerDriver)
+            if (Browser.Driver is InternetExplorerDriver)
             {
                 // Internet Explorer gets an extra switch to the active element before the click;
                 // other drivers skip it.
@@ -81,14 +81,14 @@ namespace EasyTest
         {
             EasyTestLogger.Log($"findBy = {findBy}");
             WaitFor(findBy, 20);
-            if (Browser.Driver is OpenQA.Selenium.IE.InternetExplorerDriver)
+            if (Browser.Driver is InternetExplorerDriver)
             {
                 Browser.Driver.SwitchTo().ActiveElement();
             }
 
             // Actions is used because IWebElement has no double-click of its own; nothing happens
             // until Perform runs.
-            OpenQA.Selenium.Interactions.Actions action = new OpenQA.Selenium.Interactions.Actions(Browser.Driver);
+            Actions action = new Actions(Browser.Driver);
             action.DoubleClick(Browser.Driver.FindElement(findBy));
 
             action.Perform();
@@ -529,15 +529,13 @@ namespace EasyTest
                 // newline.
                 errorMessage += Environment.NewLine;
 
-                if(focus is Frame)
+                if(focus is Frame frame)
                 {
-                    Frame frame = (Frame)focus;
                     errorMessage += "on ParentFocus: " + frame.ParentFocus.Name + " on Frame: " + frame.Name + " with Find By:" + findBy.ToString();
                 }
 
-                if(focus is Page)
+                if(focus is Page page)
                 {
-                    Page page = (Page)focus;
                     errorMessage += "on ParentFocus: " + page.Name +  " with Find By:" + findBy.ToString();
                 }
                 return errorMessage;
