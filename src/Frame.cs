@@ -106,15 +106,15 @@ namespace EasyTest
             doc.OptionFixNestedTags = true;
             doc.OptionOutputAsXml = true;
             doc.LoadHtml(pageSource);
-            var frames = doc.DocumentNode.SelectNodes("//iframe");
-            var frames1 = doc.DocumentNode.SelectNodes("//frame");
+            var iframes = doc.DocumentNode.SelectNodes("//iframe");
+            var frames = doc.DocumentNode.SelectNodes("//frame");
+
+            if (iframes != null)
+                foreach (var frame in iframes)
+                    returnValue += frame.OuterHtml;
 
             if (frames != null)
                 foreach (var frame in frames)
-                    returnValue += frame.OuterHtml;
-
-            if (frames1 != null)
-                foreach (var frame in frames1)
                     returnValue += frame.OuterHtml;
             return returnValue;
         }

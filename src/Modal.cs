@@ -32,7 +32,7 @@ namespace EasyTest
         /// <summary>
         /// The flag is ignored; the parent is always navigated to first.
         /// </summary>
-        public override void Go(bool forceLoad)
+        public override void Go(bool isCalledByChild)
         {
             // if our ParentFocus is not null, navigate to it
             if (ParentFocus != null)

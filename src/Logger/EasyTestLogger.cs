@@ -9,7 +9,7 @@ namespace EasyTest.Logger
     /// </summary>
     public class EasyTestLogger
     {
-        private static LoggingEngine _le = new LoggingEngine(new FileLogger());
+        private static LoggingEngine _loggingEngine = new LoggingEngine(new FileLogger());
         public static string TestName = "";
 
         public static void Log(string msg)
@@ -33,7 +33,7 @@ namespace EasyTest.Logger
                 {
                     TestName = Browser.TestContext.TestName;
                     var log = string.Format(Environment.NewLine + "############# Test Class: {0}  Test Name: {1} #######################", Browser.TestContext.FullyQualifiedTestClassName, Browser.TestContext.TestName);
-                    _le.Log(log);
+                    _loggingEngine.Log(log);
                 }
             }
         }
@@ -41,7 +41,7 @@ namespace EasyTest.Logger
         public static void Log(string className, string methodName, string msg)
         {
             LogTestName();
-            _le.Log(string.Format("{0:MM/dd/yyyy HH:mm:ss} {1}.{2}() - {3}", DateTime.Now, className, methodName, msg));
+            _loggingEngine.Log(string.Format("{0:MM/dd/yyyy HH:mm:ss} {1}.{2}() - {3}", DateTime.Now, className, methodName, msg));
         }
     }
 }
